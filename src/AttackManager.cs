@@ -1,0 +1,111 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Runs three independent army raids for wood, metal and gold. Each raid costs 10 army when it
+/// starts and pays its reward once its countdown reaches zero.
+/// </summary>
+public class AttackManager : MonoBehaviour
+{
+    public ReasourceManager reasourceManagerScript;
+
+    public int AttackWood = 10;
+    public Text WoodAttckTimerTXT;
+    public float WoodAttackTimer = 30f;
+    public float WoodAttackTime = 30f;
+    public float WoodAttackTimeLeft = 30f;
+    public bool WoodArmyClicked = false;
+
+    public int AttackMetal = 10;
+    public Text MetalAttackTimerTXT;
+    public float MetalAttackTimer = 30f;
+    public float MetalAttackTime = 30f;
+    public float MetalAttackTimeLeft = 30f;
+    public bool MetalArmyClicked = false;
+
+    public int AttackGold = 20;
+    public Text GoldAttackTimerTXT;
+    public float GoldAttackTimer = 30f;
+    public float GoldAttackTime = 30f;
+    public float GoldAttackTimeLeft = 30f;
+    public bool GoldArmyClicked = false;
+
+    void Update()
+    {
+        // The countdown only advances while at least 10 army remains after the 10 already spent.
+        // With less, the raid pauses but stays pending.
+        if (WoodArmyClicked == true && reasourceManagerScript.ArmyAmount >= 10)
+        {
+            WoodAttackTimer -= Time.deltaTime;
+            // The timer starts at 30, so the first raid takes 60 seconds (30 + 30 down to 0).
+            // After the reset to 0, later raids take 30 seconds.
+            WoodAttackTimeLeft = WoodAttackTime + WoodAttackTimer;
+
+            if (WoodAttackTimeLeft <= 0)
+            {
+                reasourceManagerScript.WoodAmount = reasourceManagerScript.WoodAmount + AttackWood;
+
+                //Yeah time ended
+                WoodArmyClicked = false; //Allows to start timer again
+                // This sets the value shown after completion. It does not restart the countdown,
+                // since the Clicked flag is now false.
+                WoodAttackTimeLeft = 30; //End Timer
+                WoodAttackTimer = 0;
+            }
+        }
+
+        if (MetalArmyClicked == true && reasourceManagerScript.ArmyAmount >= 10)
+        {
+            MetalAttackTimer -= Time.deltaTime;
+            MetalAttackTimeLeft = MetalAttackTime + MetalAttackTimer;
+
+            if (MetalAttackTimeLeft <= 0)
+            {
+                reasourceManagerScript.MetalAmount = reasourceManagerScript.MetalAmount + AttackMetal;
+
+                //Yeah time ended
+                MetalArmyClicked = false; //Allows to start timer again
+                MetalAttackTimeLeft = 30; //End Timer
+                MetalAttackTimer = 0;
+            }
+        }
+
+        if (GoldArmyClicked == true && reasourceManagerScript.ArmyAmount >= 10)
+        {
+            GoldAttackTimer -= Time.deltaTime;
+            GoldAttackTimeLeft = GoldAttackTime + GoldAttackTimer;
+
+            if (GoldAttackTimeLeft <= 0)
+            {
+                reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + AttackGold;
+
+                //Yeah time ended
+                GoldArmyClicked = false; //Allows to start timer again
+                GoldAttackTimeLeft = 30; //End Timer
+                GoldAttackTimer = 0;
+            }
+        }
+    }
+
+    /// <summary>
+    /// This can be clicked again while a raid is running. Each click takes another 10 army, but
+    /// only one reward is paid per countdown.
+    /// </summary>
+    public void attackWood()
+    {
+        WoodArmyClicked = true;
+        reasourceManagerScript.ArmyAmount = reasourceManagerScript.ArmyAmount - 10;
+    }
+
+    public void attackMetal()
+    {
+        MetalArmyClicked = true;
+        reasourceManagerScript.ArmyAmount -= 10;
+    }
+
+    public void attackGold()
+    {
+        GoldArmyClicked = true;
+        reasourceManagerScript.ArmyAmount -= 10;
+    }
+}
