@@ -85,6 +85,10 @@ public class AttackManager : MonoBehaviour
                 GoldAttackTimer = 0;
             }
         }
+
+        WoodAttckTimerTXT.text = WoodAttackTimeLeft.ToString() + " : Left";
+        MetalAttackTimerTXT.text = MetalAttackTimeLeft.ToString() + " : Left";
+        GoldAttackTimerTXT.text = GoldAttackTimeLeft.ToString() + " : Left";
     }
 
     /// <summary>

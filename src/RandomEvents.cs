@@ -85,13 +85,11 @@ public class RandomEvents : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This hides only the wood, metal and gold popups. Event4Morale stays active.
-    /// </summary>
     public void OKbutton()
     {
         Event1Wood.SetActive(false);
         Event2Metal.SetActive(false);
         Event3Gold.SetActive(false);
+        Event4Morale.SetActive(false);
     }
 }
