@@ -11,21 +11,21 @@ public class AttackManager : MonoBehaviour
 
     public int AttackWood = 10;
     public Text WoodAttckTimerTXT;
-    public float WoodAttackTimer = 30f;
+    public float WoodAttackTimer = 0f;
     public float WoodAttackTime = 30f;
     public float WoodAttackTimeLeft = 30f;
     public bool WoodArmyClicked = false;
 
     public int AttackMetal = 10;
     public Text MetalAttackTimerTXT;
-    public float MetalAttackTimer = 30f;
+    public float MetalAttackTimer = 0f;
     public float MetalAttackTime = 30f;
     public float MetalAttackTimeLeft = 30f;
     public bool MetalArmyClicked = false;
 
     public int AttackGold = 20;
     public Text GoldAttackTimerTXT;
-    public float GoldAttackTimer = 30f;
+    public float GoldAttackTimer = 0f;
     public float GoldAttackTime = 30f;
     public float GoldAttackTimeLeft = 30f;
     public bool GoldArmyClicked = false;
@@ -37,8 +37,7 @@ public class AttackManager : MonoBehaviour
         if (WoodArmyClicked == true && reasourceManagerScript.ArmyAmount >= 10)
         {
             WoodAttackTimer -= Time.deltaTime;
-            // The timer starts at 30, so the first raid takes 60 seconds (30 + 30 down to 0).
-            // After the reset to 0, later raids take 30 seconds.
+            // The timer counts down from 0, so each raid takes 30 seconds.
             WoodAttackTimeLeft = WoodAttackTime + WoodAttackTimer;
 
             if (WoodAttackTimeLeft <= 0)
@@ -92,24 +91,32 @@ public class AttackManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This can be clicked again while a raid is running. Each click takes another 10 army, but
-    /// only one reward is paid per countdown.
+    /// A raid starts only when it is not already running and 10 army can be paid.
     /// </summary>
     public void attackWood()
     {
-        WoodArmyClicked = true;
-        reasourceManagerScript.ArmyAmount = reasourceManagerScript.ArmyAmount - 10;
+        if (WoodArmyClicked == false && reasourceManagerScript.ArmyAmount >= 10)
+        {
+            WoodArmyClicked = true;
+            reasourceManagerScript.ArmyAmount = reasourceManagerScript.ArmyAmount - 10;
+        }
     }
 
     public void attackMetal()
     {
-        MetalArmyClicked = true;
-        reasourceManagerScript.ArmyAmount -= 10;
+        if (MetalArmyClicked == false && reasourceManagerScript.ArmyAmount >= 10)
+        {
+            MetalArmyClicked = true;
+            reasourceManagerScript.ArmyAmount -= 10;
+        }
     }
 
     public void attackGold()
     {
-        GoldArmyClicked = true;
-        reasourceManagerScript.ArmyAmount -= 10;
+        if (GoldArmyClicked == false && reasourceManagerScript.ArmyAmount >= 10)
+        {
+            GoldArmyClicked = true;
+            reasourceManagerScript.ArmyAmount -= 10;
+        }
     }
 }

@@ -13,7 +13,7 @@ public class ExpiditionManager : MonoBehaviour
 
     public int ExpidWood = 5;
     public Text WoodExpidTimerTXT;
-    public float WoodTimer = 45f;
+    public float WoodTimer = 0f;
     public float WoodTime = 45f;
     public float WoodTimeLeft = 45f;
     
@@ -21,7 +21,7 @@ public class ExpiditionManager : MonoBehaviour
 
     public int ExpidMetal = 5;
     public Text MetalExpidTimerTXT;
-    public float MetalTimer = 60f;
+    public float MetalTimer = 0f;
     public float MetalTime = 60f;
     public float MetalTimeLeft = 60f;
     
@@ -29,7 +29,7 @@ public class ExpiditionManager : MonoBehaviour
 
     public int ExpidGoods = 1;
     public Text GoodsExpidTimerTXT;
-    public float GoodsTimer = 30f;
+    public float GoodsTimer = 0f;
     public float GoodsTime = 30f;
     public float GoodsTimeLeft = 30f;
     
@@ -37,7 +37,7 @@ public class ExpiditionManager : MonoBehaviour
 
     public int ExpidArmy = 1;
     public Text ArmyExpidTimerTXT;
-    public float ArmyTimer = 30f;
+    public float ArmyTimer = 0f;
     public float ArmyTime = 30f;
     public float ArmyTimeLeft = 30f;
     
@@ -45,7 +45,7 @@ public class ExpiditionManager : MonoBehaviour
 
     public int ExpidMorale = 1;
     public Text MoraleExpidTimerTXT;
-    public float MoraleTimer = 30f;
+    public float MoraleTimer = 0f;
     public float MoraleTime = 30f;
     public float MoraleTimeLeft = 30f;
     
@@ -54,13 +54,11 @@ public class ExpiditionManager : MonoBehaviour
     public void Update()
     {
         // Man power is clamped to at least 0 by ReasourceManager, so after that clamp this check
-        // always passes. Expeditions start even with no workers free.
+        // always passes.
         if (WoodClicked == true && reasourceManagerScript.ManPowerAmount >= 0)
         {
             WoodTimer -= Time.deltaTime;
-            // The first run takes 90 seconds (45 + 45 down to 0), and later runs take 45, because
-            // the timer is reset to 0 rather than back to 45. Metal works the same way with 60 +
-            // 60.
+            // The timer counts down from 0, so each run takes 45 seconds. Metal takes 60.
             WoodTimeLeft = WoodTime + WoodTimer;
 
             if (WoodTimeLeft <= 0)
@@ -154,37 +152,51 @@ public class ExpiditionManager : MonoBehaviour
         MoraleExpidTimerTXT.text = MoraleTimeLeft.ToString() + " : Left";
     }
     /// <summary>
-    /// Clicking again while a run is active still takes one man power, but only one reward and one
-    /// worker come back.
+    /// An expedition starts only when it is not already running and a worker is free.
     /// </summary>
     public void GetWood()
     {
-        WoodClicked = true;
-        reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        if (WoodClicked == false && reasourceManagerScript.ManPowerAmount >= 1)
+        {
+            WoodClicked = true;
+            reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        }
     }
     public void GetMetal()
     {
-        MetalClicked = true;
-        reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        if (MetalClicked == false && reasourceManagerScript.ManPowerAmount >= 1)
+        {
+            MetalClicked = true;
+            reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        }
     }
     /// <summary>
     /// Despite the name, this starts the goods expedition.
     /// </summary>
     public void GetGold()
     {
-        GoodsClicked = true;
-        reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        if (GoodsClicked == false && reasourceManagerScript.ManPowerAmount >= 1)
+        {
+            GoodsClicked = true;
+            reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        }
     }
 
     public void GetArmy()
     {
-        ArmyClicked = true;
-        reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        if (ArmyClicked == false && reasourceManagerScript.ManPowerAmount >= 1)
+        {
+            ArmyClicked = true;
+            reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        }
     }
 
     public void GetMorale()
     {
-        MoraleClicked = true;
-        reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        if (MoraleClicked == false && reasourceManagerScript.ManPowerAmount >= 1)
+        {
+            MoraleClicked = true;
+            reasourceManagerScript.ManPowerAmount = reasourceManagerScript.ManPowerAmount - 1;
+        }
     }
 }

@@ -23,24 +23,31 @@ public class InventoryManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing is checked before selling. Wood or metal at 0 goes to -1 and is clamped back to 0
-    /// next frame, so the gold is gained anyway. Gold above GoldCapacity is cut to the cap.
+    /// Each sale needs one of the item in stock. Gold above GoldCapacity is cut to the cap.
     /// </summary>
     public void sellWood()
     {
-        reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + WoodSellPrice;
-        reasourceManagerScript.WoodAmount -= 1;
+        if (reasourceManagerScript.WoodAmount > 0)
+        {
+            reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + WoodSellPrice;
+            reasourceManagerScript.WoodAmount -= 1;
+        }
     }
 
     public void sellGoods()
     {
-        reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + GoodsSellPrice;
-        // Goods have no lower clamp and can go negative.
-        GoodsAmount--;
+        if (GoodsAmount > 0)
+        {
+            reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + GoodsSellPrice;
+            GoodsAmount--;
+        }
     }
     public void sellMetal()
     {
-        reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + MetalSellPrice;
-        reasourceManagerScript.MetalAmount -= 1;
+        if (reasourceManagerScript.MetalAmount > 0)
+        {
+            reasourceManagerScript.GoldAmount = reasourceManagerScript.GoldAmount + MetalSellPrice;
+            reasourceManagerScript.MetalAmount -= 1;
+        }
     }
 }

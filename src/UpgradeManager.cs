@@ -92,8 +92,7 @@ public class UpgradeManager : MonoBehaviour
         }
         if (WoodUpIndex == 3 && reasourceManagerScript.GoldAmount >= WoodUpCost)
         {
-            // Tier 3 leaves the yield at 20, the same as tier 2, while still charging 300 gold.
-            WoodUpAmount = 20;
+            WoodUpAmount = 25;
             expiditionManagerScript.ExpidWood = WoodUpAmount;
             reasourceManagerScript.GoldAmount -= WoodUpCost;
             WoodUpCost = 600;
@@ -141,7 +140,7 @@ public class UpgradeManager : MonoBehaviour
         }
         if (MetalUpIndex == 3 && reasourceManagerScript.GoldAmount >= MetalUpCost)
         {
-            MetalUpAmount = 20;
+            MetalUpAmount = 25;
             expiditionManagerScript.ExpidMetal = MetalUpAmount;
             reasourceManagerScript.GoldAmount -= MetalUpCost;
             MetalUpCost = 840;

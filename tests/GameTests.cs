@@ -106,7 +106,7 @@ public class GameTests
     }
 
     [Fact]
-    public void ALaterExpeditionTakesOnlyItsOwnTime()
+    public void AnExpeditionTakesItsOwnTimeAndNeedsAFreeWorkerAndNoRunningTwin()
     {
         StartVillage();
         var resources = Script<ReasourceManager>();
@@ -114,12 +114,16 @@ public class GameTests
         game.Find("RandomEvents").SetActive(false);
         game.Click("expiditions");
         game.Click("GetWood");
-        game.Wait(90);
         game.Click("GetWood");
+        Assert.Equal(1, resources.ManPowerAmount);
+        game.Click("GetMetal");
+        game.Click("GetGold");
+        Assert.False(Script<ExpiditionManager>().GoodsClicked);
         game.Wait(44);
-        Assert.Equal(5, resources.WoodAmount);
+        Assert.Equal(0, resources.WoodAmount);
         game.Wait(1);
-        Assert.Equal(10, resources.WoodAmount);
+        Assert.Equal(5, resources.WoodAmount);
+        Assert.Equal(1, resources.ManPowerAmount);
     }
 
     [Fact]
@@ -135,14 +139,16 @@ public class GameTests
         game.Click("attackWood");
         game.Click("attackMetal");
         game.Click("attackGold");
+        game.Click("attackWood");
         Assert.Equal(10, resources.ArmyAmount);
 
-        game.Wait(30);
+        game.Wait(29);
         var attack = Script<AttackManager>();
         Assert.True(attack.WoodAttackTimeLeft < 30);
         Assert.Equal(attack.WoodAttackTimeLeft + " : Left", Text("WoodAttckTimerTXT"));
         Assert.Equal(attack.GoldAttackTimeLeft + " : Left", Text("GoldAttackTimerTXT"));
-        game.Wait(30);
+        Assert.Equal(0, resources.WoodAmount);
+        game.Wait(1);
         Assert.Equal(10, resources.WoodAmount);
         Assert.Equal(10, resources.MetalAmount);
         Assert.Equal(20, resources.GoldAmount);
@@ -162,6 +168,8 @@ public class GameTests
         Assert.True(attack.WoodArmyClicked);
         Assert.Equal(30f, attack.WoodAttackTimeLeft);
         Assert.Equal(0, resources.WoodAmount);
+        game.Click("attackMetal");
+        Assert.False(attack.MetalArmyClicked);
     }
 
     [Fact]
@@ -208,18 +216,26 @@ public class GameTests
     }
 
     [Fact]
-    public void SellingPaysEachPrice()
+    public void SellingPaysEachPriceForGoodsInStock()
     {
         StartVillage();
         var resources = Script<ReasourceManager>();
+        var inventory = Script<InventoryManager>();
         resources.GoldAmount = 0;
+        inventory.GoodsAmount = 1;
         game.Click("inventory");
         game.Click("sellWood");
         game.Click("sellMetal");
         game.Click("sellGoods");
         Assert.Equal(2 + 5 + 30, resources.GoldAmount);
-        Assert.Equal((9, 9, -1), (resources.WoodAmount, resources.MetalAmount, Script<InventoryManager>().GoodsAmount));
+        Assert.Equal((9, 9, 0), (resources.WoodAmount, resources.MetalAmount, inventory.GoodsAmount));
         Assert.Equal("9/10", Text("WoodAmountTXT"));
+
+        resources.WoodAmount = resources.MetalAmount = 0;
+        game.Click("sellWood");
+        game.Click("sellMetal");
+        game.Click("sellGoods");
+        Assert.Equal((37, 0), (resources.GoldAmount, inventory.GoodsAmount));
     }
 
     [Fact]
@@ -237,8 +253,8 @@ public class GameTests
         resources.GoldCapacity = resources.GoldAmount = 10000;
         foreach (var (line, reward, yields, costs) in new[]
         {
-            ("Wood", "ExpidWood", new[] { 10, 15, 20, 20 }, new[] { 50, 100, 150, 300, 600 }),
-            ("Metal", "ExpidMetal", new[] { 10, 15, 20, 20 }, new[] { 70, 140, 210, 420, 840 }),
+            ("Wood", "ExpidWood", new[] { 10, 15, 20, 25 }, new[] { 50, 100, 150, 300, 600 }),
+            ("Metal", "ExpidMetal", new[] { 10, 15, 20, 25 }, new[] { 70, 140, 210, 420, 840 }),
             ("Goods", "ExpidGoods", new[] { 4, 6, 8, 10 }, new[] { 60, 120, 180, 360, 720 }),
         })
         {
