@@ -48,7 +48,7 @@ public class AttackManager : MonoBehaviour
                 WoodArmyClicked = false; //Allows to start timer again
                 // This sets the value shown after completion. It does not restart the countdown,
                 // since the Clicked flag is now false.
-                WoodAttackTimeLeft = 30; //End Timer
+                WoodAttackTimeLeft = WoodAttackTime; //End Timer
                 WoodAttackTimer = 0;
             }
         }
@@ -64,7 +64,7 @@ public class AttackManager : MonoBehaviour
 
                 //Yeah time ended
                 MetalArmyClicked = false; //Allows to start timer again
-                MetalAttackTimeLeft = 30; //End Timer
+                MetalAttackTimeLeft = MetalAttackTime; //End Timer
                 MetalAttackTimer = 0;
             }
         }
@@ -80,7 +80,7 @@ public class AttackManager : MonoBehaviour
 
                 //Yeah time ended
                 GoldArmyClicked = false; //Allows to start timer again
-                GoldAttackTimeLeft = 30; //End Timer
+                GoldAttackTimeLeft = GoldAttackTime; //End Timer
                 GoldAttackTimer = 0;
             }
         }

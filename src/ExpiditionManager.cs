@@ -70,7 +70,7 @@ public class ExpiditionManager : MonoBehaviour
 
                 //Yeah time ended
                 WoodClicked = false; //Allows to start timer again
-                WoodTimeLeft = 45; //End Timer
+                WoodTimeLeft = WoodTime; //End Timer
                 WoodTimer = 0;
             }
         }
@@ -87,7 +87,7 @@ public class ExpiditionManager : MonoBehaviour
 
                 //Yeah time ended
                 MetalClicked = false; //Allows to start timer again
-                MetalTimeLeft = 60; //End Timer
+                MetalTimeLeft = MetalTime; //End Timer
                 MetalTimer = 0;
             }
         }
@@ -105,7 +105,7 @@ public class ExpiditionManager : MonoBehaviour
 
                 //Yeah time ended
                 GoodsClicked = false; //Allows to start timer again
-                GoodsTimeLeft = 30; //End Timer
+                GoodsTimeLeft = GoodsTime; //End Timer
                 GoodsTimer = 0;
             }
         }
@@ -122,7 +122,7 @@ public class ExpiditionManager : MonoBehaviour
 
                 //Yeah time ended
                 ArmyClicked = false; //Allows to start timer again
-                ArmyTimeLeft = 30; //End Timer
+                ArmyTimeLeft = ArmyTime; //End Timer
                 ArmyTimer = 0;
             }
         }
@@ -139,7 +139,7 @@ public class ExpiditionManager : MonoBehaviour
 
                 //Yeah time ended
                 MoraleClicked = false; //Allows to start timer again
-                MoraleTimeLeft = 30; //End Timer
+                MoraleTimeLeft = MoraleTime; //End Timer
                 MoraleTimer = 0;
             }
         }

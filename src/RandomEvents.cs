@@ -38,7 +38,7 @@ public class RandomEvents : MonoBehaviour
         if (MTime <= 0)
         {
             timerEnded();
-            MTime = 90f;
+            MTime = MoraleTime;
             MoraleTimer = 0;
             Debug.Log("Its Time");
         }
@@ -48,7 +48,7 @@ public class RandomEvents : MonoBehaviour
         if (eTime <= 0)
         {
             timerEnded();
-            eTime = 120f;
+            eTime = eventTime;
             eventTimer = 0;
             Debug.Log("Its Time");
         }
